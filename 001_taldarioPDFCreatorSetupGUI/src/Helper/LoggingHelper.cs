@@ -27,7 +27,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
 
             // The relative file name is resolved against the current working directory.
             // CopyLogFilesToFolder reads that same path.
-            var fileTarget = new FileTarget { Name = "log", FileName = LogFilename };
+            var fileTarget = new FileTarget { Name = "log", FileName = Path.GetFullPath(LogFilename) };
 
             loggingConfiguration.LoggingRules.Add(new LoggingRule("*", LogLevel.Info, fileTarget));
 

@@ -153,6 +153,13 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             // and 3010 means a reboot is required.
             int[] acceptedResultCodes = { 0, 1641, 3010 };
 
+            // Printers and settings must be captured before the MSI runs, because a same-version
+            // uninstall would remove them. They also restrict the install directory, which the MSI
+            // arguments must already hold.
+            var preInstallResult = await RunPreInstallTasks(userInput);
+            if (preInstallResult.SetupResult != SetupResult.Success)
+                return preInstallResult;
+
             var args = _setupParamsHelper.GetSetupArgs(userInput);
 
             if (_innoSetupHelper.IsPdfcreatorInnoSetupInstalled())
@@ -163,12 +170,6 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             }
 
             _logger.Info("MSI arguments: " + args);
-
-            // Printers and settings must be captured before the MSI runs, because a same-version
-            // uninstall would remove them.
-            var preInstallResult = await RunPreInstallTasks(userInput);
-            if (preInstallResult.SetupResult != SetupResult.Success)
-                return preInstallResult;
 
             UpdateCurrentAction(_translation.InstallingPDFCreator);
             _logger.Info("Execute MSI");

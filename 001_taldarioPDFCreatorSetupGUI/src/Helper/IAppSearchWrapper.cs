@@ -1,0 +1,12 @@
+using System;
+
+namespace taldario.PDFCreator.Setup.GUI.Helper
+{
+    public interface IAppSearchWrapper
+    {
+        Version GetVersionProductVersionFromUpgradeCode();
+        string GetProductCodeFromUpgradeCode();
+        string[] GetRelatedProducts();
+        string GetProductName(string productCode);
+    }
+}

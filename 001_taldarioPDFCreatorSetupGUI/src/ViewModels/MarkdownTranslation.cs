@@ -1,0 +1,9 @@
+using Translatable;
+
+namespace taldario.PDFCreator.Setup.GUI.ViewModels
+{
+    public class MarkdownTranslation : ITranslatable
+    {
+        public string MarkdownText { get; private set; } = "# PDFCreator\nThe setup installs PDFCreator and its printer.";
+    }
+}

@@ -1,0 +1,10 @@
+namespace taldario.PDFCreator.Setup.GUI.Workflow
+{
+    public enum ExitReason
+    {
+        Success,
+        GenericMsiError,
+        MsiUninstallFailed,
+        PrinterError
+    }
+}

@@ -1,0 +1,9 @@
+namespace taldario.PDFCreator.Setup.GUI.Workflow
+{
+    public enum SetupResult
+    {
+        Success,
+        SuccessWithProblems,
+        Failed
+    }
+}
