@@ -47,7 +47,7 @@ namespace WixSharp.UI
         /// <summary>
         /// Returns at once; SetupComplete tells when the install has ended.
         /// </summary>
-        public void StartInstall(string msiParams = "")
+        public void StartInstall(string msiParams)
         {
             Task.Run(() => Install(msiParams));
         }
