@@ -67,6 +67,8 @@ namespace taldario.PDFCreator.Setup.Tests
                 Assert.False(wait.Wait(200));
                 holder.ReleaseMutex();
                 Assert.True(wait.Wait(5000));
+                Assert.True(holder.WaitOne(0));
+                holder.ReleaseMutex();
             }
         }
 

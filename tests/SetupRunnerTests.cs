@@ -83,6 +83,19 @@ namespace taldario.PDFCreator.Setup.Tests
         }
 
         [Fact]
+        public async Task FailedInstall_RetriedOnTheSameRunner_EndsAgain()
+        {
+            var setupRunner = Program.CreateSetupRunner(new FreeEditionProperties(), _state.WritePackage("PDFCreator", "File=Missing.exe"));
+            setupRunner.InitSetup();
+            await setupRunner.RunInstall(new UserInput { InstallDirectory = _state.Folder });
+
+            var retry = setupRunner.RunInstall(new UserInput { InstallDirectory = _state.Folder });
+
+            Assert.Same(retry, await Task.WhenAny(retry, Task.Delay(10000)));
+            Assert.Equal(ExitReason.GenericMsiError, retry.Result.ExitReason);
+        }
+
+        [Fact]
         public async Task Start_WithoutAFolderOrAccessToIt_InstallsNothing()
         {
             var file = Path.Combine(_state.Folder, "file");

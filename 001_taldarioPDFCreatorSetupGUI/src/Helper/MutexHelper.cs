@@ -50,9 +50,10 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
 
                     using (mutex)
                     {
-                        // Blocks a worker thread until the current owner releases the mutex.
-                        // Errors end the wait silently.
+                        // Blocks a worker thread until the current owner releases the mutex, then
+                        // releases it at once, as this call only waits. Errors end the wait silently.
                         mutex.WaitOne();
+                        mutex.ReleaseMutex();
                         _logger.Debug("MSI Mutex was released");
                     }
                 }

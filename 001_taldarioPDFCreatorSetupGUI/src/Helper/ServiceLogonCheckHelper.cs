@@ -34,9 +34,15 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             const int LOGON32_LOGON_SERVICE = 5;
             const int LOGON32_PROVIDER_DEFAULT = 0;
             // Returns the Win32 result. SetLastError is set, so the reason for a false result is
-            // available through Marshal.GetLastWin32Error.
-            return LogonUser(userName, domainName, password, LOGON32_LOGON_SERVICE, LOGON32_PROVIDER_DEFAULT, ref tokenHandle);
+            // available through Marshal.GetLastWin32Error. The token of a successful logon is closed.
+            var canLogon = LogonUser(userName, domainName, password, LOGON32_LOGON_SERVICE, LOGON32_PROVIDER_DEFAULT, ref tokenHandle);
+            if (canLogon)
+                CloseHandle(tokenHandle);
+            return canLogon;
         }
+
+        [DllImport("kernel32.dll")]
+        private static extern bool CloseHandle(IntPtr hObject);
 
         [DllImport("advapi32.dll", SetLastError = true)]
         private static extern bool LogonUser(string pszUsername, string pszDomain, string pszPassword, int dwLogonType, int dwLogonProvider, ref IntPtr phToken);

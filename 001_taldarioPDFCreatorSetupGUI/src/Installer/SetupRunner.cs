@@ -175,16 +175,21 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             _logger.Info("Execute MSI");
 
             // StartInstall returns before the install ends, so completion is awaited through
-            // SetupComplete. Each call of RunInstall adds another set of handlers to the shared
-            // wrapper.
+            // SetupComplete. The handlers are removed from the shared wrapper once it has ended.
             var tcs = new TaskCompletionSource<bool>();
             var msiSetup = _wixSharpSetup;
-            msiSetup.ActionStarted += (sender, a) => { UpdateInstallAction(msiSetup.CurrentActionName); };
-            msiSetup.ProgressChanged += (sender, a) => { HandleMsiProgressChanged(msiSetup); };
-            msiSetup.SetupComplete += (sender, a) => { tcs.SetResult(true); };
+            EventHandler actionStarted = (sender, a) => { UpdateInstallAction(msiSetup.CurrentActionName); };
+            EventHandler progressChanged = (sender, a) => { HandleMsiProgressChanged(msiSetup); };
+            EventHandler setupComplete = (sender, a) => { tcs.SetResult(true); };
+            msiSetup.ActionStarted += actionStarted;
+            msiSetup.ProgressChanged += progressChanged;
+            msiSetup.SetupComplete += setupComplete;
             msiSetup.StartInstall(args);
 
             await tcs.Task;
+            msiSetup.ActionStarted -= actionStarted;
+            msiSetup.ProgressChanged -= progressChanged;
+            msiSetup.SetupComplete -= setupComplete;
 
             if (!acceptedResultCodes.Contains(MsiErrorCode))
             {
@@ -357,7 +362,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             {
                 // Opens an existing key for writing. If the key is missing, OpenSubKey returns
                 // null and nothing is written.
-                var pdfCreatorKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(ProjectConstants.RegistrySettingsPath, true);
+                using var pdfCreatorKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(ProjectConstants.RegistrySettingsPath, true);
                 pdfCreatorKey?.SetValue("SetupLanguage", userInput.LanguageIso2LetterCode);
             }
             catch (Exception ex)
