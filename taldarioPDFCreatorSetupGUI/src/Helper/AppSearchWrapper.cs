@@ -11,7 +11,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         /// </summary>
         private readonly string _upgradeCode = ProjectConstants.UpgradeCode.ToString("B");
 
-        public Version GetVersionProductVersionFromUpgradeCode()
+        public Version GetProductVersionFromUpgradeCode()
         {
             return AppSearch.GetProductVersionFromUpgradeCode(_upgradeCode);
         }

@@ -4,7 +4,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
 {
     public interface IAppSearchWrapper
     {
-        Version GetVersionProductVersionFromUpgradeCode();
+        Version GetProductVersionFromUpgradeCode();
         string GetProductCodeFromUpgradeCode();
         string[] GetRelatedProducts();
         string GetProductName(string productCode);

@@ -210,7 +210,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
         private bool SameVersionInstalled()
         {
             var setupVersion = new Version(VersionString);
-            var versionInstalled = _appSearchWrapper.GetVersionProductVersionFromUpgradeCode();
+            var versionInstalled = _appSearchWrapper.GetProductVersionFromUpgradeCode();
             if (versionInstalled == null)
             {
                 return false;
