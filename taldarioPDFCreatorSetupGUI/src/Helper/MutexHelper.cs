@@ -16,13 +16,13 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         {
             try
             {
-                var (mutex, existed) = GetMutex(mutexName);
+                var (mutex, createdNew) = GetMutex(mutexName);
 
                 // The handle is released at once. This call only checks and does not keep the
                 // mutex.
                 using (mutex)
                 {
-                    var exists = !existed; //Negate because we expect it to be created, so the existed flag is true
+                    var exists = !createdNew;
                     _logger.Debug($"Mutex exists: {exists}");
                     return exists;
                 }
@@ -34,10 +34,10 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             }
         }
 
-        private (Mutex mutex, bool existed) GetMutex(string mutexName)
+        private (Mutex mutex, bool createdNew) GetMutex(string mutexName)
         {
-            var mutex = new Mutex(false, mutexName, out var existed);
-            return (mutex, existed);
+            var mutex = new Mutex(false, mutexName, out var createdNew);
+            return (mutex, createdNew);
         }
 
         public async Task WaitForMutex(string mutexName)

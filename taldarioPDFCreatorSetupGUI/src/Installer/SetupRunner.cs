@@ -115,9 +115,9 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             _logger.Info("Starting Deinstallation");
             UpdateCurrentAction(_translation.UninstallingPDFCreator);
 
-            var upgradeCode = _appSearchWrapper.GetProductCodeFromUpgradeCode();
+            var productCode = _appSearchWrapper.GetProductCodeFromUpgradeCode();
 
-            var args = $"/qn /x{upgradeCode}";
+            var args = $"/qn /x{productCode}";
             if (dontRevokeLicense)
             {
                 args = "DONTREVOKELICENSE=1 " + args;
@@ -233,8 +233,8 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             foreach (var relatedProduct in relatedProducts)
             {
                 var productName = _appSearchWrapper.GetProductName(relatedProduct);
-                var inEditionNameFromUpgradeCode = PDFCreatorEdition.GetFullEditionName(edition);
-                if (productName.Equals(inEditionNameFromUpgradeCode, StringComparison.InvariantCultureIgnoreCase))
+                var fullEditionName = PDFCreatorEdition.GetFullEditionName(edition);
+                if (productName.Equals(fullEditionName, StringComparison.InvariantCultureIgnoreCase))
                 {
                     return true;
                 }
