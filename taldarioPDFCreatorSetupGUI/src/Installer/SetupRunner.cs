@@ -177,19 +177,18 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             // StartInstall returns before the install ends, so completion is awaited through
             // SetupComplete. The handlers are removed from the shared wrapper once it has ended.
             var tcs = new TaskCompletionSource<bool>();
-            var msiSetup = _wixSharpSetup;
-            EventHandler actionStarted = (sender, a) => { UpdateInstallAction(msiSetup.CurrentActionName); };
-            EventHandler progressChanged = (sender, a) => { HandleMsiProgressChanged(msiSetup); };
+            EventHandler actionStarted = (sender, a) => { UpdateInstallAction(_wixSharpSetup.CurrentActionName); };
+            EventHandler progressChanged = (sender, a) => { HandleMsiProgressChanged(_wixSharpSetup); };
             EventHandler setupComplete = (sender, a) => { tcs.SetResult(true); };
-            msiSetup.ActionStarted += actionStarted;
-            msiSetup.ProgressChanged += progressChanged;
-            msiSetup.SetupComplete += setupComplete;
-            msiSetup.StartInstall(args);
+            _wixSharpSetup.ActionStarted += actionStarted;
+            _wixSharpSetup.ProgressChanged += progressChanged;
+            _wixSharpSetup.SetupComplete += setupComplete;
+            _wixSharpSetup.StartInstall(args);
 
             await tcs.Task;
-            msiSetup.ActionStarted -= actionStarted;
-            msiSetup.ProgressChanged -= progressChanged;
-            msiSetup.SetupComplete -= setupComplete;
+            _wixSharpSetup.ActionStarted -= actionStarted;
+            _wixSharpSetup.ProgressChanged -= progressChanged;
+            _wixSharpSetup.SetupComplete -= setupComplete;
 
             if (!acceptedResultCodes.Contains(MsiErrorCode))
             {
@@ -199,8 +198,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
 
             _logger.Info("MSI completed successfully with exit code {0}", MsiErrorCode);
 
-            var postInstallResult = await RunPostInstallTasks(userInput);
-            return postInstallResult;
+            return await RunPostInstallTasks(userInput);
         }
 
         /// <summary>
